@@ -65,6 +65,7 @@ public partial class RMScript : RandomMap
         String strLastForce = "true";
         String strDeployLocString = null;
 
+        int mTriggerLoop = -1;
         int mTriggerMove = -1;
         int mTriggerSpawn = -1;
 
@@ -125,8 +126,8 @@ public partial class RMScript : RandomMap
             if (bForceArmy)
             {
                 // The loop trigger re-sends the move order every 19 seconds, so units that stop or
-                // get pulled away go back to the target. It is started from outside, not here.
-                CreateTrigger(strCampVarSuffix + m_CurrentCampIndex + "_TRIGGER_LOOP", false, false, true);
+                // get pulled away go back to the target. Its id goes with the move order below.
+                mTriggerLoop = CreateTrigger(strCampVarSuffix + m_CurrentCampIndex + "_TRIGGER_LOOP", false, false, true);
                 TriggerCondition_Timer(19.0f);
                 TriggerEffect_ArmyMove(playerID, mMoveArmy, strTargetLoc, strLastForce);
             }
@@ -134,7 +135,7 @@ public partial class RMScript : RandomMap
             // The move trigger starts off and is fired by the spawn trigger after each deploy, so
             // every new unit gets the attack order.
             mTriggerMove = CreateTrigger(strCampVarSuffix + m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
-            TriggerEffect_ArmyMove(playerID, mMoveArmy, strTargetLoc, strLastForce);
+            TriggerEffect_ArmyMove(playerID, mMoveArmy, strTargetLoc, strLastForce, mTriggerLoop);
         }
 
         // Create the spawn trigger
@@ -149,9 +150,8 @@ public partial class RMScript : RandomMap
 
         if (MaintainCount > 0)
         {
-            // Here a count equal to MaintainCount still spawns, so up to MaintainCount + 1 units
-            // can exist; the at-location version uses "<" instead.
-            TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<=", MaintainCount);
+            // Strictly less than: at most MaintainCount units of this type exist.
+            TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<", MaintainCount);
         }
 
         if (!String.IsNullOrEmpty(strReqQuestVar)) 
@@ -295,8 +295,7 @@ public partial class RMScript : RandomMap
 
         if (MaintainCount > 0)
         {
-            // Strictly less than: at most MaintainCount units of this type exist, unlike the "<="
-            // check in the area version.
+            // Strictly less than: at most MaintainCount units of this type exist.
             TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<", MaintainCount);
         }
 
