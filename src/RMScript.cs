@@ -392,12 +392,12 @@ public partial class RMScript : RandomMap
         UtilsCT_ModifyUnitHealth(2, "Gr_Cav_Sarissophoroi", -170.0f, 0.0f);
 
         // Move barracks closer to brennus and increase pop cap.
-        UtilsCT_CreateRecruitBuildingAndTriggers("PLAYER_Barracks", 1, (short)4, "Ce_QG_Brennos",  XMetersToFraction(61), ZMetersToFraction(88), "Gr_Bldg_Barracks", "Gr_Inf_Hypaspist", 6.0f, 20);
-        UtilsCT_CreateRecruitBuildingAndTriggers("PLAYER_Ranged", 1, (short)4, "Ce_QG_Brennos", XMetersToFraction(104), ZMetersToFraction(73), "Gr_Bldg_ArcheryRange", "Gr_Arc_Peltast", 6.0f, 20);
+        UtilsCT_CreateRecruitBuildingAndTriggers("PLAYER_Barracks", 1, 4, "Ce_QG_Brennos",  XMetersToFraction(61), ZMetersToFraction(88), "Gr_Bldg_Barracks", "Gr_Inf_Hypaspist", 6.0f, 20);
+        UtilsCT_CreateRecruitBuildingAndTriggers("PLAYER_Ranged", 1, 4, "Ce_QG_Brennos", XMetersToFraction(104), ZMetersToFraction(73), "Gr_Bldg_ArcheryRange", "Gr_Arc_Peltast", 6.0f, 20);
 
         // The cavalry trigger id is kept so the repeatable version can add the objective fail to
         // it.
-        int cavCheckTrigger = UtilsCT_CreateRecruitBuildingAndTriggers("PLAYER_Cavalry", 1, (short)4, "Ce_QG_Brennos", XMetersToFraction(38), ZMetersToFraction(130), "Gr_Bldg_Stables", "Gr_Cav_Podromos", 6.0f, 20);
+        int cavCheckTrigger = UtilsCT_CreateRecruitBuildingAndTriggers("PLAYER_Cavalry", 1, 4, "Ce_QG_Brennos", XMetersToFraction(38), ZMetersToFraction(130), "Gr_Bldg_Stables", "Gr_Cav_Podromos", 6.0f, 20);
 
         // Adjust difficulty for repeatable versions:
         bool isRepeatableVersion = VariableGet("isRepeatableVersion", false);
