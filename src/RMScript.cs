@@ -382,14 +382,12 @@ public partial class RMScript : RandomMap
     private void PostInitSetup()
     {
         // Reduce AI numbers by 40%
-        UtilsCT_ModifyUnitRangedDPS(2, "Gr_Arc_Toxotai", -0.4f, -0.4f, -0.4f, -0.4f);
-        // Player 2 is the enemy (m_EnemyPlayerID); the literal 2 here must change too if that
-        // field changes.
-        UtilsCT_ModifyUnitHealth(2, "Gr_Arc_Toxotai", -50.0f, 0.0f);
-        UtilsCT_ModifyUnitMeleeDPS(2, "Gr_Inf_Hoplite", -0.4f, -0.4f, -0.4f, -0.4f);
-        UtilsCT_ModifyUnitHealth(2, "Gr_Inf_Hoplite", -140.0f, 0.0f);
-        UtilsCT_ModifyUnitMeleeDPS(2, "Gr_Cav_Sarissophoroi", -0.4f, -0.4f, -0.4f, -0.4f);
-        UtilsCT_ModifyUnitHealth(2, "Gr_Cav_Sarissophoroi", -170.0f, 0.0f);
+        UtilsCT_ModifyUnitRangedDPS(m_EnemyPlayerID, "Gr_Arc_Toxotai", -0.4f, -0.4f, -0.4f, -0.4f);
+        UtilsCT_ModifyUnitHealth(m_EnemyPlayerID, "Gr_Arc_Toxotai", -50.0f, 0.0f);
+        UtilsCT_ModifyUnitMeleeDPS(m_EnemyPlayerID, "Gr_Inf_Hoplite", -0.4f, -0.4f, -0.4f, -0.4f);
+        UtilsCT_ModifyUnitHealth(m_EnemyPlayerID, "Gr_Inf_Hoplite", -140.0f, 0.0f);
+        UtilsCT_ModifyUnitMeleeDPS(m_EnemyPlayerID, "Gr_Cav_Sarissophoroi", -0.4f, -0.4f, -0.4f, -0.4f);
+        UtilsCT_ModifyUnitHealth(m_EnemyPlayerID, "Gr_Cav_Sarissophoroi", -170.0f, 0.0f);
 
         // Move barracks closer to brennus and increase pop cap.
         UtilsCT_CreateRecruitBuildingAndTriggers("PLAYER_Barracks", 1, 4, "Ce_QG_Brennos",  XMetersToFraction(61), ZMetersToFraction(88), "Gr_Bldg_Barracks", "Gr_Inf_Hypaspist", 6.0f, 20);
