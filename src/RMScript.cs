@@ -159,9 +159,7 @@ public partial class RMScript : RandomMap
             TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
         }
 
-        // The pop limit is written as 180 here, not read from m_MaxPopAllowed, so changing that
-        // field has no effect on camps.
-        TriggerCondition_PlayerPopulation(playerID, "<", 180);
+        TriggerCondition_PlayerPopulation(playerID, "<", m_MaxPopAllowed);
         // Setting quest var ATTACK_COMPLETE to anything but 0 stops every camp made by these
         // functions.
         TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
@@ -304,7 +302,7 @@ public partial class RMScript : RandomMap
             TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
         }
 
-        TriggerCondition_PlayerPopulation(playerID, "<", 180);
+        TriggerCondition_PlayerPopulation(playerID, "<", m_MaxPopAllowed);
         TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
 
         TriggerEffect_ArmyDeploy(playerID, mMoveArmy, strDeployUnit, strDeployLocString, 1, strLastForce);
