@@ -61,7 +61,7 @@ public partial class RMScript : RandomMap
 
         float nUnitPosX = 0.0f;
         float nUnitPosZ = 0.0f;
-        String strCampVarSuffix = "UtilsCA_CAMPA_";
+        String strCampVarPrefix = "UtilsCA_CAMPA_";
         String strLastForce = "true";
         String strDeployLocString = null;
 
@@ -76,25 +76,25 @@ public partial class RMScript : RandomMap
         // army is created for this camp.
         if (mMoveArmy == -1) // if armyID was not already made and passed in create one
         {
-            mMoveArmy = CreateArmy(playerID, strCampVarSuffix + m_CurrentCampIndex + "_ARMY_DEPLOY");
+            mMoveArmy = CreateArmy(playerID, strCampVarPrefix + m_CurrentCampIndex + "_ARMY_DEPLOY");
         }
 
         // Camp Factory
-        ObjectDef mCampFactory = new ObjectDef(strCampVarSuffix + m_CurrentCampIndex + "_FACTORY");
+        ObjectDef mCampFactory = new ObjectDef(strCampVarPrefix + m_CurrentCampIndex + "_FACTORY");
         mCampFactory.AddItem(strFactoryUnit);
         mCampFactory.AddToClass(cSpawnerClass);
 
         // Camp Edge constraint
         if (nEdgeDist > 0.0f)
         {
-            Constraint mCampEdgeConstraint = new EdgeDistanceConstraint(strCampVarSuffix + m_CurrentCampIndex + "_EDGE", spawnArea, nEdgeDist);
+            Constraint mCampEdgeConstraint = new EdgeDistanceConstraint(strCampVarPrefix + m_CurrentCampIndex + "_EDGE", spawnArea, nEdgeDist);
             mCampFactory.AddConstraint(mCampEdgeConstraint);
         }
 
         // Class distance constraint
         if (nClassDist > 0.0f)
         {
-            Constraint mCampClassConstraint = new ClassDistanceConstraint(strCampVarSuffix + m_CurrentCampIndex + "_CLASS", cSpawnerClass, nClassDist);
+            Constraint mCampClassConstraint = new ClassDistanceConstraint(strCampVarPrefix + m_CurrentCampIndex + "_CLASS", cSpawnerClass, nClassDist);
             mCampFactory.AddConstraint(mCampClassConstraint);
         }
 
@@ -108,7 +108,7 @@ public partial class RMScript : RandomMap
         strDeployLocString = GetTriggerLocationString(nUnitPosX, nUnitPosZ);
 
         // Create the spawned spawn army variable
-        mSpawnArmy = CreateArmy(playerID, strCampVarSuffix + m_CurrentCampIndex + "_ARMY_SPAWN");
+        mSpawnArmy = CreateArmy(playerID, strCampVarPrefix + m_CurrentCampIndex + "_ARMY_SPAWN");
         // The spawn army holds only the factory; the distance check on it below makes spawning
         // stop once the factory is gone or moved.
         AddUnitsToArmy(playerID, mSpawnArmy, mCampFactory.mID);
@@ -116,7 +116,7 @@ public partial class RMScript : RandomMap
         // Handle grouping
         if (!String.IsNullOrEmpty(strCampGrouping))
         {
-            UtilsAH_AddGrouping(playerID, strCampGrouping, nUnitPosX + offsetX, nUnitPosZ + offsetZ, strCampVarSuffix, m_CurrentCampIndex, bRotate);
+            UtilsAH_AddGrouping(playerID, strCampGrouping, nUnitPosX + offsetX, nUnitPosZ + offsetZ, strCampVarPrefix, m_CurrentCampIndex, bRotate);
         }
 
         // Handle attack order
@@ -127,19 +127,19 @@ public partial class RMScript : RandomMap
             {
                 // The loop trigger re-sends the move order every 19 seconds, so units that stop or
                 // get pulled away go back to the target. Its id goes with the move order below.
-                mTriggerLoop = CreateTrigger(strCampVarSuffix + m_CurrentCampIndex + "_TRIGGER_LOOP", false, false, true);
+                mTriggerLoop = CreateTrigger(strCampVarPrefix + m_CurrentCampIndex + "_TRIGGER_LOOP", false, false, true);
                 TriggerCondition_Timer(19.0f);
                 TriggerEffect_ArmyMove(playerID, mMoveArmy, strTargetLoc, strLastForce);
             }
 
             // The move trigger starts off and is fired by the spawn trigger after each deploy, so
             // every new unit gets the attack order.
-            mTriggerMove = CreateTrigger(strCampVarSuffix + m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
+            mTriggerMove = CreateTrigger(strCampVarPrefix + m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
             TriggerEffect_ArmyMove(playerID, mMoveArmy, strTargetLoc, strLastForce, mTriggerLoop);
         }
 
         // Create the spawn trigger
-        mTriggerSpawn = CreateTrigger(strCampVarSuffix + m_CurrentCampIndex + "_TRIGGER_SPAWN", true, false, true);
+        mTriggerSpawn = CreateTrigger(strCampVarPrefix + m_CurrentCampIndex + "_TRIGGER_SPAWN", true, false, true);
         TriggerCondition_Timer(nSpawnInterval);
 
         // Handle band persistance
@@ -179,7 +179,7 @@ public partial class RMScript : RandomMap
             // because the call acts on the current trigger. The start trigger turns it back on
             // after nStartDelay.
             SetTriggerActive(false);
-            CreateTrigger(strCampVarSuffix + m_CurrentCampIndex + "_TRIGGER_START", true, false);
+            CreateTrigger(strCampVarPrefix + m_CurrentCampIndex + "_TRIGGER_START", true, false);
             TriggerCondition_Timer(nStartDelay);
             TriggerEffect_FireEvent(mTriggerSpawn);
         }
@@ -196,7 +196,7 @@ public partial class RMScript : RandomMap
     {
         float nUnitPosX = 0.0f;
         float nUnitPosZ = 0.0f;
-        String strCampVarSuffix = "UtilsCA_CAMPL_";
+        String strCampVarPrefix = "UtilsCA_CAMPL_";
         String strLastForce = "true";
         String strDeployLocString = null;
 
@@ -208,14 +208,14 @@ public partial class RMScript : RandomMap
 
         if (mMoveArmy == -1) // if armyID was not already made and passed in create one
         {
-            mMoveArmy = CreateArmy(playerID, strCampVarSuffix + m_CurrentCampIndex + "_ARMY_DEPLOY");
+            mMoveArmy = CreateArmy(playerID, strCampVarPrefix + m_CurrentCampIndex + "_ARMY_DEPLOY");
         }
 
         // With no factory there is no spawn army, so the distance condition below is skipped.
         if (!String.IsNullOrEmpty(strFactoryUnit)) // camp has a factory
         {
             // Camp Factory
-            ObjectDef mCampFactory = new ObjectDef(strCampVarSuffix + m_CurrentCampIndex + "_FACTORY");
+            ObjectDef mCampFactory = new ObjectDef(strCampVarPrefix + m_CurrentCampIndex + "_FACTORY");
             mCampFactory.AddItem(strFactoryUnit);
             mCampFactory.SetMinDistance(minFactoryDistance);
             mCampFactory.SetMaxDistance(maxFactoryDistance);
@@ -238,7 +238,7 @@ public partial class RMScript : RandomMap
             strDeployLocString = GetTriggerLocationString(nUnitPosX, nUnitPosZ);
 
             // Create the spawned spawn army variable
-            mSpawnArmy = CreateArmy(playerID, strCampVarSuffix + m_CurrentCampIndex + "_ARMY_SPAWN");
+            mSpawnArmy = CreateArmy(playerID, strCampVarPrefix + m_CurrentCampIndex + "_ARMY_SPAWN");
             AddUnitsToArmy(playerID, mSpawnArmy, mCampFactory.mID);
         }
         else
@@ -253,7 +253,7 @@ public partial class RMScript : RandomMap
         // Handle grouping
         if (!String.IsNullOrEmpty(strCampGrouping))
         {
-            UtilsAH_AddGrouping(playerID, strCampGrouping, nUnitPosX + offsetX, nUnitPosZ + offsetZ, strCampVarSuffix, m_CurrentCampIndex, bRotate);
+            UtilsAH_AddGrouping(playerID, strCampGrouping, nUnitPosX + offsetX, nUnitPosZ + offsetZ, strCampVarPrefix, m_CurrentCampIndex, bRotate);
         }
 
         // Handle attack order
@@ -262,19 +262,19 @@ public partial class RMScript : RandomMap
             // Handle force
             if (bForceArmy)
             {
-                mTriggerLoop = CreateTrigger(strCampVarSuffix + m_CurrentCampIndex + "_TRIGGER_LOOP", false, false, true);
+                mTriggerLoop = CreateTrigger(strCampVarPrefix + m_CurrentCampIndex + "_TRIGGER_LOOP", false, false, true);
                 TriggerCondition_Timer(nLoopDelay);
                 TriggerEffect_ArmyMove(playerID, mMoveArmy, strTargetLoc, strLastForce);
             }
 
-            mTriggerMove = CreateTrigger(strCampVarSuffix + m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
+            mTriggerMove = CreateTrigger(strCampVarPrefix + m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
             // The loop trigger id is passed with the move so the repeating re-order can be tied to
             // this move. It stays -1 when bForceArmy is false.
             TriggerEffect_ArmyMove(playerID, mMoveArmy, strTargetLoc, strLastForce, mTriggerLoop);
         }
 
         // Create the spawn trigger
-        mTriggerSpawn = CreateTrigger(strCampVarSuffix + m_CurrentCampIndex + "_TRIGGER_SPAWN", true, false, true);
+        mTriggerSpawn = CreateTrigger(strCampVarPrefix + m_CurrentCampIndex + "_TRIGGER_SPAWN", true, false, true);
 
         // Short spawn intervals get a higher trigger priority so the spawn keeps its timing next
         // to other triggers.
@@ -317,7 +317,7 @@ public partial class RMScript : RandomMap
         if (nStartDelay > 0.0f)
         {
             SetTriggerActive(false);
-            CreateTrigger(strCampVarSuffix + m_CurrentCampIndex + "_TRIGGER_START", true, false);
+            CreateTrigger(strCampVarPrefix + m_CurrentCampIndex + "_TRIGGER_START", true, false);
             TriggerCondition_Timer(nStartDelay);
             TriggerEffect_FireEvent(mTriggerSpawn);
         }

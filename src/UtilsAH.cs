@@ -20,9 +20,9 @@ public partial class RMScript
     }
 
     // Places the grouping for the player at the position in meters, in the player grouping class.
-    private void UtilsAH_AddGrouping(int playerID, String strGrouping, float nPosX, float nPosZ, String strVarSuffix, int nIndex, bool bRotate)
+    private void UtilsAH_AddGrouping(int playerID, String strGrouping, float nPosX, float nPosZ, String strVarPrefix, int nIndex, bool bRotate)
     {
-        ObjectDef mGrouping = new ObjectDef(strVarSuffix + nIndex + "_GROUPING");
+        ObjectDef mGrouping = new ObjectDef(strVarPrefix + nIndex + "_GROUPING");
         mGrouping.AddItem(strGrouping);
         mGrouping.AddToClass(playerGroupingClass);
         mGrouping.SetRandomRotation(bRotate);

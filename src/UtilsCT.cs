@@ -42,24 +42,24 @@ public partial class RMScript
     // trigger's id.
     private int UtilsCT_CreateRecruitBuildingAndTriggers(String strName, int playerID, short nOwnerID, String strHero, float locX, float locZ, String strBuilding, String strTrainUnit, float nTrainInterval, int nMaxUnits)
     {
-        String strVarSuffix = "UtilsCT_" + strName + "_" + m_CurrentCTTriggerIndex;
+        String strVarPrefix = "UtilsCT_" + strName + "_" + m_CurrentCTTriggerIndex;
         String strLastForce = "true";
         String strBuildingLoc = GetTriggerLocationString(XFractionToMeters(locX), ZFractionToMeters(locZ));
 
-        ObjectDef mBuilding = new ObjectDef(strVarSuffix + "_BUILDING");
+        ObjectDef mBuilding = new ObjectDef(strVarPrefix + "_BUILDING");
         mBuilding.AddItem(strBuilding);
         mBuilding.PlaceAtLoc(nOwnerID, locX, locZ, 1);
 
-        int mBuildingArmy = CreateArmy(nOwnerID, strVarSuffix + "_ARMY_BUILDING");
+        int mBuildingArmy = CreateArmy(nOwnerID, strVarPrefix + "_ARMY_BUILDING");
         AddUnitsToArmy(nOwnerID, mBuildingArmy, mBuilding.mID);
-        int mTrainArmy = CreateArmy(playerID, strVarSuffix + "_ARMY_TRAIN");
+        int mTrainArmy = CreateArmy(playerID, strVarPrefix + "_ARMY_TRAIN");
 
-        int mTriggerTrain = CreateTrigger(strVarSuffix + "_TRIGGER_TRAIN", false, false, true);
+        int mTriggerTrain = CreateTrigger(strVarPrefix + "_TRIGGER_TRAIN", false, false, true);
         TriggerCondition_Timer(nTrainInterval);
         TriggerCondition_PlayerUnitCount(playerID, strTrainUnit, "<", nMaxUnits);
         TriggerEffect_ArmyDeploy(playerID, mTrainArmy, strTrainUnit, strBuildingLoc, 1, strLastForce);
 
-        int mTriggerCheck = CreateTrigger(strVarSuffix + "_TRIGGER_CHECK", true, false);
+        int mTriggerCheck = CreateTrigger(strVarPrefix + "_TRIGGER_CHECK", true, false);
         TriggerCondition_UnitDistanceToPoint(playerID, strHero, strBuildingLoc, "<", 15.0f);
         TriggerEffect_ArmyConvert(nOwnerID, mBuildingArmy, playerID);
         TriggerEffect_FireEvent(mTriggerTrain);

@@ -14,16 +14,16 @@ public partial class RMScript
     // wave has its own army; successive waves take the locations of each list in turn.
     private void UtilsWA_SpawnWave(float nStartTime, int playerID, String strUnit, int nUnitCount, int nRepeatCount, float nRepeatDelay, List<String> targetLocs, List<String> spawnLocs)
     {
-        String strWaveVarSuffix = "UtilsWA_WAVE_" + m_CurrentWaveIndex;
+        String strWaveVarPrefix = "UtilsWA_WAVE_" + m_CurrentWaveIndex;
         String strLastForce = "true";
         String strTargetLoc = targetLocs[m_CurrentWaveIndex % targetLocs.Count];
         String strSpawnLoc = spawnLocs[m_CurrentWaveIndex % spawnLocs.Count];
 
-        int mWaveArmy = CreateArmy(playerID, strWaveVarSuffix + "_ARMY");
+        int mWaveArmy = CreateArmy(playerID, strWaveVarPrefix + "_ARMY");
 
         for (int i = 0; i < nRepeatCount; i++)
         {
-            CreateTrigger(strWaveVarSuffix + "_TRIGGER_" + (i + 1), true, false);
+            CreateTrigger(strWaveVarPrefix + "_TRIGGER_" + (i + 1), true, false);
             TriggerCondition_Timer(nStartTime + i * nRepeatDelay);
             TriggerEffect_ArmyDeploy(playerID, mWaveArmy, strUnit, strSpawnLoc, nUnitCount, strLastForce);
             TriggerEffect_ArmyMove(playerID, mWaveArmy, strTargetLoc, strLastForce);
