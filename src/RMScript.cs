@@ -224,9 +224,9 @@ public partial class RMScript : RandomMap
             // Camp Loc constraint (passed in)
             if (factoryConstraints != null)
             {
-                foreach (Constraint epCamp in factoryConstraints)
+                foreach (Constraint factoryConstraint in factoryConstraints)
                 {
-                    mCampFactory.AddConstraint(epCamp);
+                    mCampFactory.AddConstraint(factoryConstraint);
                 }
             }
 
