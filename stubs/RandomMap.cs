@@ -247,24 +247,24 @@ public abstract class RandomMap
     {
         foreach (String line in File.ReadAllLines(file))
         {
-            String[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            if (w.Length == 0)
+            String[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0)
             {
                 continue;
             }
-            float[] n = w.Skip(1).Select(s => float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : 0.0f).ToArray();
-            if (w[0] == "size")
+            float[] numbers = words.Skip(1).Select(s => float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : 0.0f).ToArray();
+            if (words[0] == "size")
             {
-                SizeX = n[0];
-                SizeZ = n[1];
+                SizeX = numbers[0];
+                SizeZ = numbers[1];
             }
-            else if (w[0] == "area")
+            else if (words[0] == "area")
             {
-                Areas[w[1]] = new Area { Name = w[1], MinX = n[1], MinZ = n[2], MaxX = n[3], MaxZ = n[4] };
+                Areas[words[1]] = new Area { Name = words[1], MinX = numbers[1], MinZ = numbers[2], MaxX = numbers[3], MaxZ = numbers[4] };
             }
-            else if (w[0] == "unit")
+            else if (words[0] == "unit")
             {
-                mScenarioUnits.Add(new Unit { Player = (int)n[0], Name = w[2], X = n[2], Z = n[3] });
+                mScenarioUnits.Add(new Unit { Player = (int)numbers[0], Name = words[2], X = numbers[2], Z = numbers[3] });
             }
         }
     }
